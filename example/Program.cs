@@ -23,12 +23,11 @@ public static class Program {
         speed.end = end.AddComponent<EndState>();
         satisfaction.speedControl = speed;
         satisfaction.people = new Person[4];
-        GameObject[] people = new GameObject[4];
         for (int i = 0; i < 4; i++) {
-            people[i] = new GameObject("Person");
-            people[i].transform.position = new Vector3(2f * i - 3f, 4f);
-            satisfaction.people[i] = people[i].AddComponent<Person>();
-            satisfaction.people[i].BubbleSprite = people[i].AddComponent<SpriteRenderer>();
+            GameObject person = new GameObject("Person");
+            person.transform.position = new Vector3(2f * i - 3f, 4f);
+            satisfaction.people[i] = person.AddComponent<Person>();
+            satisfaction.people[i].BubbleSprite = person.AddComponent<SpriteRenderer>();
             satisfaction.people[i].speedControl = speed;
         }
         level.AddComponent<LevelScript>().speed = speed;
@@ -39,7 +38,7 @@ public static class Program {
         spawn.buildingPrefab = BuildingPrefab();
         spawn.speedControl = speed;
         spawn.satisfaction = satisfaction;
-        return new[] { game, end, level, car }.Concat(people).ToArray();
+        return new[] { game, end, level, car }.Concat(satisfaction.people.Select(p => p.gameObject)).ToArray();
     }
 
     // Kept out of the scene. With the car's, its box overlaps for 6 units: 2 s at 0.05 a frame.

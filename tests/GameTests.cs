@@ -24,9 +24,8 @@ public class GameTests {
         Frames(1);
     }
 
-    // Drives until the oldest building overlaps the car in the next frame.
-    static Building DriveToCar() {
-        Building building = Engine.Live<Building>().First();
+    // Drives until the building overlaps the car in the next frame.
+    static Building DriveToCar(Building building) {
         while (building.transform.position.x <= -2.5f) {
             Frames(1);
         }
@@ -113,7 +112,7 @@ public class GameTests {
         Assert.Equal(0, satisfaction.total);
         Assert.NotEqual(0f, speed.offsetSpeed);
 
-        DriveToCar();
+        DriveToCar(Engine.Live<Building>().First());
         float timer = speed.levelTimer;
         Transform bubble = satisfaction.people[0].BubbleSprite.transform;
         float y = bubble.position.y;
@@ -202,7 +201,7 @@ public class GameTests {
         StartRound();
         SpeedControl speed = One<SpeedControl>();
         Satisfaction satisfaction = One<Satisfaction>();
-        Building first = DriveToCar();
+        Building first = DriveToCar(Engine.Live<Building>().First());
         Frames(1, KeyCode.Space);
         Frames(125);
         Assert.True(first.transform.position.x < 3f);
@@ -215,10 +214,7 @@ public class GameTests {
         while (first.transform.position.x < 3.5f) {
             Frames(1);
         }
-        Building next = Engine.Live<Building>().First(b => b != first && b.transform.position.x < 0f);
-        while (next.transform.position.x <= -2.5f) {
-            Frames(1);
-        }
+        DriveToCar(Engine.Live<Building>().First(b => b != first && b.transform.position.x < 0f));
         Frames(1, KeyCode.Space);
         Assert.Equal(0f, speed.offsetSpeed);
     }
