@@ -49,6 +49,10 @@ public class SpeedControl : MonoBehaviour {
                 speedResetTimer = 0.0f;
             }
         }
+		// Round time advances once per frame, and only while moving.
+		if (offsetSpeed != 0) {
+			levelTimer += Time.deltaTime;
+		}
 		if (Input.GetKeyDown(KeyCode.Escape)) {
             Application.Quit();
         }
@@ -63,11 +67,6 @@ public class SpeedControl : MonoBehaviour {
 		float labelWidth = 150;
 		float labelHeight = 30;
 		
-		// Round time advances in OnGUI, which can run more than once per frame, and only while
-		// moving.
-		if (offsetSpeed != 0) {
-			levelTimer += Time.deltaTime;
-		}
 		if (levelTimer > levelDuration) {
 			// The score is copied into EndState before loading Menu, which keeps it across the
 			// load.

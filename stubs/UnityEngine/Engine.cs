@@ -16,7 +16,7 @@ namespace UnityEngine {
         internal static string pending;
         static List<(Collider2D, Collider2D)> touching = new List<(Collider2D, Collider2D)>();
 
-        /// <summary>The texts that GUI drew in the last frame.</summary>
+        /// <summary>The texts that GUI drew in the last frame's repaint.</summary>
         public static IReadOnlyList<string> Drawn {
             get { return drawn; }
         }
@@ -35,11 +35,11 @@ namespace UnityEngine {
             pending = scene;
         }
 
-        /// <summary>One frame: the pending scene load, Start, the triggers, Update, then OnGUI.</summary>
+        /// <summary>One frame: the pending scene load, Start, the triggers, Update, then OnGUI twice, for the layout
+        /// event and the repaint event, as the engine calls it at least twice a frame.</summary>
         public static void Frame(float deltaTime, params KeyCode[] keys) {
             Time.deltaTime = deltaTime;
             Input.down = keys;
-            drawn.Clear();
             if (pending != null) {
                 Load(pending);
             }
@@ -50,7 +50,8 @@ namespace UnityEngine {
                 }
             }
             Triggers();
-            foreach (string method in new[] { "Update", "OnGUI" }) {
+            foreach (string method in new[] { "Update", "OnGUI", "OnGUI" }) {
+                drawn.Clear();
                 foreach (MonoBehaviour b in Live<MonoBehaviour>().Where(b => b.started).ToList()) {
                     if (live.Contains(b.gameObject)) {
                         Call(b, method);
