@@ -10,7 +10,7 @@ public class BuildingSpawnScript : MonoBehaviour {
     float spawnDuration;
 
     // Speed Control/Satisfaction logic
-    public UnityEngine.GameObject buildingPrefab;
+    public GameObject buildingPrefab;
     public SpeedControl speedControl;
     public Satisfaction satisfaction;
     
@@ -34,7 +34,7 @@ public class BuildingSpawnScript : MonoBehaviour {
 
         //spawn a building after duration passed
         if (spawnTimer > spawnDuration) {
-            UnityEngine.GameObject g = (UnityEngine.GameObject) Instantiate(buildingPrefab, new Vector3(-12.5f, -6.5f, 0f), Quaternion.identity);
+            GameObject g = (GameObject) Instantiate(buildingPrefab, new Vector3(-12.5f, -6.5f, 0f), Quaternion.identity);
             g.GetComponent<BuildingScript>().speed = speedControl;
             g.GetComponent<BuildingScript>().satisfaction = satisfaction;
             spawnTimer = 0.0f;
